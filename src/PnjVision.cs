@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class PnjVision : MonoBehaviour
+{
+    public float damage = 2f;
+    PlayerController player;
+
+    bool isTakingDamage = false;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (isTakingDamage == true)
+        {
+            // Damage is scaled by frame time, so the default 2 removes 2 HP per second in view.
+            player.TakeDamage(damage*Time.deltaTime);
+        }
+        
+    }
+
+    void OnTriggerEnter2D(Collider2D hitInfo)
+    {
+        // Only colliders with a PlayerController toggle the damage.
+        player = hitInfo.GetComponent<PlayerController>();
+        if (player != null)
+        {
+            isTakingDamage = true;
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D hitInfo)
+    {
+        player = hitInfo.GetComponent<PlayerController>();
+        if (player != null)
+        {
+            isTakingDamage = false;
+        }
+    }
+}
