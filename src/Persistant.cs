@@ -18,7 +18,7 @@ public class Persistant : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if ( SceneManager.GetActiveScene().name == "Gameover")
+        if ( SceneManager.GetActiveScene().name == "GameOver")
         {
             gameOverText = FindObjectOfType<Text>();
             gameOverText.text = "You have bought " + finalScore.ToString() + " games, and survived " + Mathf.RoundToInt(finalTime).ToString() + " secondes.";
