@@ -117,7 +117,7 @@ public class PlayerController : MonoBehaviour
         if (HP <= 0)
         {
             audioSource.PlayOneShot(deathSound);
-            gm.LevelLoader("GameOver");
+            FindObjectOfType<GameManager>().GameOver();
         } 
     }
 
