@@ -35,26 +35,27 @@ public static class Game
         return Status();
     }
 
-    // Plays one typed line, "<seconds> [Name=value ...]" or a menu button, and tells what is seen.
+    // Plays one typed line, "<seconds> [Name=value ...]" or a menu button (one frame), and tells
+    // what is seen.
     public static string Play(string line)
     {
         string[] words = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
         SceneLoader buttons = Object.FindObjectOfType<SceneLoader>();
         Host.Hold(words.Skip(1).Select(w => w.Split('=')).ToDictionary(w => w[0], w => float.Parse(w[1])));
-        double.TryParse(words.FirstOrDefault(), out double seconds);
+        if (!double.TryParse(words.FirstOrDefault(), out double seconds))
+        {
+            seconds = Time.deltaTime;
+        }
         switch (words.FirstOrDefault())
         {
             case "Play":
                 buttons.LevelLoader("Lvl1");
-                seconds = Time.deltaTime;
                 break;
             case "Menu":
                 buttons.LevelLoader("MainMenu");
-                seconds = Time.deltaTime;
                 break;
             case "Quit":
                 buttons.quit();
-                seconds = Time.deltaTime;
                 break;
         }
         for (int frame = 0; frame < System.Math.Round(seconds / Time.deltaTime) && !Host.quit; frame++)

@@ -33,11 +33,16 @@ public class GameTests
     }
 
     [Fact]
-    public void EnteringTheShopWithTheRequestBuysIt()
+    public void EnteringAShopBuysOnlyWhereARequestIsOpen()
     {
         Begin();
         Game.Play("2.5");
-        Game.Play("0.9 Horizontal=1");
+        Game.Play("0.9 Horizontal=-1");
+        Assert.Contains("Shop1=\"55\"", Game.Play("0.1 Interract=1"));
+        Assert.Equal(0, Object.FindObjectOfType<Objectives>().score);
+        Game.Play("0.1");
+        Game.Play("0.1 Interract=1");
+        Game.Play("1.8 Horizontal=1");
         Assert.Contains("Shop1=\"\"", Game.Play("0.1 Interract=1"));
         Assert.Equal(1, Object.FindObjectOfType<Objectives>().score);
     }
@@ -112,16 +117,6 @@ public class GameTests
         Assert.Contains("Timer=\"Time Left = 5\"", Begin());
         Assert.Contains("Timer=\"Time Left = 3\"", Game.Play("2.5"));
         Assert.Contains("Timer=\"Times Up!\"", Game.Play("3"));
-    }
-
-    [Fact]
-    public void BuyingWhereNoRequestIsOpenScoresNothing()
-    {
-        Begin();
-        Game.Play("2.5");
-        Game.Play("0.9 Horizontal=-1");
-        Assert.Contains("Shop1=\"55\"", Game.Play("0.1 Interract=1"));
-        Assert.Equal(0, Object.FindObjectOfType<Objectives>().score);
     }
 
     [Fact]
