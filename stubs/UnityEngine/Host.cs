@@ -15,6 +15,9 @@ namespace UnityEngine
 
         internal static double time => frames * 0.02;
 
+        // A wait or an Invoke is due once the game time reaches it, within rounding.
+        internal static bool Due(double due) => due <= time + 1e-6;
+
         public static void Reset()
         {
             objects.Clear();

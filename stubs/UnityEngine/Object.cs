@@ -132,7 +132,7 @@ namespace UnityEngine
 
         internal void ResumeCoroutines()
         {
-            foreach (Routine routine in routines.Where(r => r.due <= Host.time + 1e-6).ToList())
+            foreach (Routine routine in routines.Where(r => Host.Due(r.due)).ToList())
             {
                 if (!routine.stopped)
                 {
@@ -143,7 +143,7 @@ namespace UnityEngine
 
         internal void CallInvokes()
         {
-            foreach ((string name, double due) call in invokes.Where(i => i.due <= Host.time + 1e-6).ToList())
+            foreach ((string name, double due) call in invokes.Where(i => Host.Due(i.due)).ToList())
             {
                 invokes.Remove(call);
                 Send(call.name);
