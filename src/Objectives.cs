@@ -185,6 +185,7 @@ public class Objectives : MonoBehaviour
             {
                 StopCoroutine("TimerShop1");
                 shop1Selling = false;
+                shop1TimeLeft = 0;
                 // Each miss raises the player's penalty, which lowers the cap on house healing.
                 // The damage only applies while the player is outside.
                 FindObjectOfType<PlayerController>().penality += penality;
@@ -204,6 +205,7 @@ public class Objectives : MonoBehaviour
             {
                 StopCoroutine("TimerShop2");
                 shop2Selling = false;
+                shop2TimeLeft = 0;
                 FindObjectOfType<PlayerController>().penality += penality;
                 FindObjectOfType<PlayerController>().TakeDamage(penality);
             }  
@@ -221,6 +223,7 @@ public class Objectives : MonoBehaviour
             {
                 StopCoroutine("TimerShop3");
                 shop3Selling = false;
+                shop3TimeLeft = 0;
                 FindObjectOfType<PlayerController>().penality += penality;
                 FindObjectOfType<PlayerController>().TakeDamage(penality);
             }  

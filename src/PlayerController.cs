@@ -151,10 +151,10 @@ public class PlayerController : MonoBehaviour
         if (hitInfo.tag == "EnterZone" || hitInfo.tag == "EnterZoneHouse")
         {
             canEnter = true;
+            // Records the building in reach. House healing reads its tag.
+            buildingType = hitInfo;
         }
-        // Records the last trigger reported, whatever its tag. House healing reads this tag.
-        buildingType = hitInfo;
-        if (buildingType.tag == "EnterZone")
+        if (hitInfo.tag == "EnterZone")
         {
             shopId = hitInfo.gameObject.layer;
         }
@@ -166,6 +166,7 @@ public class PlayerController : MonoBehaviour
         {
             canEnter = false;
             buildingType = null;
+            shopId = 0;
         }
     }
 }

@@ -27,17 +27,17 @@ public class PnjVision : MonoBehaviour
     void OnTriggerEnter2D(Collider2D hitInfo)
     {
         // Only colliders with a PlayerController toggle the damage.
-        player = hitInfo.GetComponent<PlayerController>();
-        if (player != null)
+        PlayerController hit = hitInfo.GetComponent<PlayerController>();
+        if (hit != null)
         {
+            player = hit;
             isTakingDamage = true;
         }
     }
 
     void OnTriggerExit2D(Collider2D hitInfo)
     {
-        player = hitInfo.GetComponent<PlayerController>();
-        if (player != null)
+        if (hitInfo.GetComponent<PlayerController>() != null)
         {
             isTakingDamage = false;
         }

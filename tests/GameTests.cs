@@ -36,9 +36,15 @@ public class GameTests
     public void EnteringAShopBuysOnlyWhereARequestIsOpen()
     {
         Begin();
-        Game.Play("2.5");
+        Game.Play("0.9 Horizontal=1");
         Game.Play("0.9 Horizontal=-1");
-        Assert.Contains("Shop1=\"55\"", Game.Play("0.1 Interract=1"));
+        Game.Play("0.9 Vertical=-1");
+        Assert.Contains("Shop1=\"56\"", Game.Play("0.1 Interract=1"));
+        Game.Play("0.1");
+        Game.Play("0.1 Interract=1");
+        Game.Play("0.9 Vertical=1");
+        Game.Play("0.9 Horizontal=-1");
+        Assert.Contains("Shop1=\"54\"", Game.Play("0.1 Interract=1"));
         Assert.Equal(0, Object.FindObjectOfType<Objectives>().score);
         Game.Play("0.1");
         Game.Play("0.1 Interract=1");
@@ -62,6 +68,7 @@ public class GameTests
         Game.Play("60");
         Game.Play("0.9 Vertical=-1");
         Game.Play("0.1 Interract=1");
+        new GameObject("Stone").AddComponent<Collider2D>().transform.position = Player.transform.position;
         Player.HP = 50;
         Game.Play("2");
         Assert.Equal(70, Player.HP, 0.5);
@@ -88,7 +95,12 @@ public class GameTests
         Game.Play("1.6 Vertical=1");
         Assert.Contains("Player=(13.50, 8.00)", Game.Play("3.5"));
         Assert.Equal(100, Player.HP);
-        Game.Play("2");
+        Game.Play("0.5");
+        Transform stone = new GameObject("Stone").AddComponent<Collider2D>().transform;
+        stone.position = Player.transform.position;
+        Game.Play("0.3");
+        stone.position = new Vector3();
+        Game.Play("1.2");
         Assert.Equal(98, Player.HP, 0.1);
     }
 
