@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class GameManager : MonoBehaviour
 {
     public float delay = 0f;
-    bool isGameFinsish = false;
+    bool isGameFinished = false;
 
     private static int finalScore;
     private static float finalTime;
@@ -13,11 +13,11 @@ public class GameManager : MonoBehaviour
     {
         // Later calls do nothing, so the results are recorded and the scene change is scheduled
         // only once.
-        if (!isGameFinsish)
+        if (!isGameFinished)
         {
             FindObjectOfType<Persistant>().finalScore = FindObjectOfType<Objectives>().score;
             FindObjectOfType<Persistant>().finalTime = FindObjectOfType<Clock>().time;
-            isGameFinsish = true;
+            isGameFinished = true;
             // Invoke looks up Restart by name, so renaming that method stops the delayed load.
             Invoke("Restart", delay);
         }
