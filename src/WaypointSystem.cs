@@ -28,15 +28,15 @@ public class WaypointSystem : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 position = transform.position;
+        Vector3 oldPosition = transform.position;
 
         Move();
 
-        Vector3 position2 = transform.position;
+        Vector3 newPosition = transform.position;
 
         // Old position minus new points against travel, so the angle is the reverse of the
         // heading.
-        direction = position - position2;
+        direction = oldPosition - newPosition;
 
         angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
         
